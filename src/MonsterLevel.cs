@@ -13,4 +13,7 @@ public class MonsterLevel
 	/// Used as the minimum seconds between shots, not shots per second.
 	/// </summary>
 	public float fireRate;
+	public float SlowSpeed;
+	public int isMachineType;
+	public int levelCurrent;
 }

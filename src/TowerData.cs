@@ -4,11 +4,12 @@ using System.Collections.Generic;
 /// <summary>
 /// Check Level của người chơi Canon - Gun
 /// </summary>
-public class MonsterData : MonoBehaviour 
+public class TowerData : MonoBehaviour 
 {
 	public List<MonsterLevel> levels; // List of levels
 	private MonsterLevel currentLevel; // Current Levels
 	// Init currentLevel
+	public int currentLevelIndex { get { return levels.IndexOf(currentLevel); } }
 	public MonsterLevel CurrentLevel 
 	{
 		get 
