@@ -110,7 +110,7 @@ public class BulletParabol : MonoBehaviour
                         target.GetComponent<OnDesTroyOtoBoom>().Killed = 1; //neu no bom la sword boss, set so luong enemy bi giet cung luc la 1
                     }
 	                enemiesInRange[i].Recycle();
-	                if (!isEnemiesDie)
+	                // Every kill pays: a check of isEnemiesDie, set true just above, stood here and let none pay.
 	                {
 		                gameManager.MONEY += enemiesInRange[i].GetComponent<MoveEnemy>().value;
 		                gameManager.Score += enemiesInRange[i].GetComponent<MoveEnemy>().scoreBonus;

@@ -34,6 +34,13 @@ public class LeaderboardController : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        instance = this;
+        PlayGamesPlatform.Activate();
+        LogIn();
+    }
+
     public void LogIn() // log in in to game for save state leaderboard
     {
         // On success, all six stored totals are posted before the flag is set; on failure the flag

@@ -202,7 +202,7 @@ public class SceneShopController : MonoBehaviour {
             // index stays in range.
             upgradeMachineTower[(int)PlayerPrefs.GetFloat("StarMachineTower")].SetActive(true);
         }
-        for (int i = 0; i < PlayerPrefs.GetFloat(""); i++)
+        for (int i = 0; i < PlayerPrefs.GetFloat("StarIce"); i++)
         {
             starIceTower[i].SetActive(false);
         }
