@@ -23,6 +23,7 @@ public static partial class Host
 		SceneManager.sceneLoaded += Build;
 		SceneManager.LoadScene(scene);
 		Engine.Frame();
+		Engine.Frame(); // the scene's Start calls run before the player's first command
 	}
 
 	static void Build(Scene scene, LoadSceneMode mode)
@@ -103,7 +104,7 @@ public static partial class Host
 
 	static string Click(string name)
 	{
-		var b = Object.FindObjectsOfType<Button>().FirstOrDefault(x => x.name == name);
+		var b = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(x => x.name == name);
 		if (b == null) return "no active button " + name;
 		if (!b.interactable) return name + " is not interactable";
 		b.onClick.Invoke();
@@ -113,7 +114,7 @@ public static partial class Host
 
 	static string Drag(string item, string slot)
 	{
-		var drag = Object.FindObjectsOfType<DragHandeler>().FirstOrDefault(x => x.name == item);
+		var drag = UnityEngine.Object.FindObjectsOfType<DragHandeler>().FirstOrDefault(x => x.name == item);
 		var target = GameObject.Find(slot);
 		if (drag == null) return "no active build icon " + item;
 		if (target == null) return "no active slot " + slot;
@@ -131,8 +132,8 @@ public static partial class Host
 	public static string Show()
 	{
 		var s = new StringBuilder("scene " + SceneManager.GetActiveScene().name + "\n");
-		foreach (var t in Object.FindObjectsOfType<Text>()) s.Append(t.name).Append(": ").Append(t.text).Append('\n');
-		s.Append("buttons: ").Append(string.Join(" ", Object.FindObjectsOfType<Button>().Select(b => b.name)));
+		foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>()) s.Append(t.name).Append(": ").Append(t.text).Append('\n');
+		s.Append("buttons: ").Append(string.Join(" ", UnityEngine.Object.FindObjectsOfType<Button>().Select(b => b.name)));
 		return s.ToString();
 	}
 }

@@ -30,9 +30,10 @@ public class ChooseGun : MonoBehaviour
         SoundManager.instance.OnClick_btnScroll();
         if (PickGun.instance.Count0() != 4)
         {
+            // Removed at once (not when the shrink ends), so a second gun tapped meanwhile can't empty the loadout.
+            PickGun.instance.DelGunWar(valueGun);
             Gun.gameObject.transform.DOScale(0.1f, 0.2f).OnComplete(() => {
                 panel_Gun.SetActive(false);
-                PickGun.instance.DelGunWar(valueGun);
             });
         }
     }
