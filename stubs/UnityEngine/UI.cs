@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.UI (no engine here): Graphic, Text, Image, Button, ScrollRect, VertexHelper,
-// BaseMeshEffect, and UnityEngine.UIVertex. Nothing is drawn: SetVerticesDirty builds the graphic's quad (a Text: one
-// quad for its whole rect) at once and keeps it, after the object's mesh effects, in Graphic.vertices.
+// BaseMeshEffect, and UnityEngine.UIVertex. Nothing is drawn: SetVerticesDirty builds the graphic's quad (one quad for
+// its whole rect) at once and keeps it, after the object's mesh effects, in Graphic.vertices.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -19,7 +19,8 @@ namespace UnityEngine.UI
 	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
-		// The quad of the last SetVerticesDirty, in Corners order, after the object's mesh effects.
+		// The quad of the last SetVerticesDirty (top left, top right, bottom right, bottom left, as a glyph's quad), after
+		// the object's mesh effects.
 		public List<UIVertex> vertices = new List<UIVertex>();
 		public RectTransform rectTransform => transform as RectTransform ?? GetComponent<RectTransform>();
 
@@ -27,22 +28,17 @@ namespace UnityEngine.UI
 		{
 			Rect r = rectTransform.rect;
 			VertexHelper vh = new VertexHelper();
-			foreach (Vector2 p in Corners(r))
+			foreach (Vector2 p in new[] { new Vector2(r.xMin, r.yMax), r.max, new Vector2(r.xMax, r.yMin), r.min })
 				vh.AddVert(new UIVertex { position = p, color = color });
 			foreach (BaseMeshEffect effect in GetComponents<BaseMeshEffect>())
 				effect.ModifyMesh(vh);
 			vertices = vh.verts;
 		}
-
-		// Unity's quad order: bottom left, top left, top right, bottom right.
-		protected virtual Vector2[] Corners(Rect r) => new[] { r.min, new Vector2(r.xMin, r.yMax), r.max, new Vector2(r.xMax, r.yMin) };
 	}
 
 	public class Text : Graphic
 	{
 		public string text = "";
-		// A glyph's quad, as Unity's text mesh orders it: top left, top right, bottom right, bottom left.
-		protected override Vector2[] Corners(Rect r) => new[] { new Vector2(r.xMin, r.yMax), r.max, new Vector2(r.xMax, r.yMin), r.min };
 	}
 
 	public class Image : Graphic { }
