@@ -192,7 +192,7 @@ public class LevelTests
 		gm.MONEY = 99;
 		Assert.Equal("", Host.Do("drag Gun_play1 towerUI2"));
 		Assert.Equal((2, 0, 99), (GameObject.Find("towerUI1").transform.childCount, GameObject.Find("towerUI2").transform.childCount, gm.MONEY));
-		Assert.Equal(1, Object.FindObjectsOfType<TowerData>().Length);
+		Assert.Single(Object.FindObjectsOfType<TowerData>());
 	}
 
 	[Theory]
@@ -207,7 +207,7 @@ public class LevelTests
 		Assert.Equal((540 - cost, 70, "+40"), (gm.MONEY, gm.Score, Text("MONEYBonus(Clone)")));
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { "CountAllEnemiesIsKilled", "KillMystic", "KillGolem" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.True(Active("EnemyDestroy(Clone)"));
-		Assert.Single(tower.stype1.Where(f => f.activeSelf));
+		Assert.Single(tower.stype1, f => f.activeSelf);
 		Host.Do("wait 1.1");
 		Assert.False(Active("MONEYBonus(Clone)") || Active("EnemyDestroy(Clone)"));
 	}
