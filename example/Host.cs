@@ -84,6 +84,30 @@ public static partial class Host
 		return c;
 	}
 
+	/// <summary>Gives each empty Button and Text field of c a new one under parent, named after the field.</summary>
+	static void Fill(Component c, GameObject parent)
+	{
+		foreach (var f in c.GetType().GetFields())
+			if (f.GetValue(c) == null && f.FieldType == typeof(Button)) f.SetValue(c, Btn(f.Name, parent));
+			else if (f.GetValue(c) == null && f.FieldType == typeof(Text)) f.SetValue(c, Txt(f.Name, parent));
+	}
+
+	/// <summary>Sets an inspector field by its name.</summary>
+	static void Set(object c, string field, object value) => c.GetType().GetField(field).SetValue(c, value);
+
+	/// <summary>The settings panel (MainSetting) with its reset warning, as the menu and the levels have it.</summary>
+	static MainSetting Settings(GameObject parent)
+	{
+		var set = Add<MainSetting>("panel_Setting", parent, false);
+		(set.panel_Setting, set.panel_Button) = (set.gameObject, Obj("panel_Button", set.gameObject));
+		Fill(set, set.panel_Button);
+		var warn = Add<Warning>("panel_Reset", set.gameObject, false);
+		set.panel_Reset = warn.Panel_Warning = warn.gameObject;
+		(warn.GameObject_parent, warn.Panel_DialogWarning) = (set.gameObject, Obj("Panel_DialogWarning", warn.gameObject));
+		Fill(warn, warn.Panel_DialogWarning);
+		return set;
+	}
+
 	// ---- the player's commands ----
 
 	public static string Do(string line)

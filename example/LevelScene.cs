@@ -46,7 +46,6 @@ public static partial class Host
 			p.gameObject.AddComponent<DesTroyParticle>();
 			return p.gameObject;
 		}
-		void Set(object c, string field, object value) => c.GetType().GetField(field).SetValue(c, value);
 
 		// The enemies 1Enemy..9Enemy: eight facing sprites, the health bar; 9Enemy splits into two 6Enemy.
 		GameObject boom = Effect("EnemyDestroy"), zap = Effect("ZeusEffect"), hit = Effect("BulletDestroy");
@@ -124,13 +123,8 @@ public static partial class Host
 
 		// Dialogs first, so that while one is open its buttons are the ones a click finds.
 		var grid = gm.GridMap = Obj("GridMap", map, false);
-		var set = Add<MainSetting>("panel_Setting", ui, false);
-		(set.panel_Setting, set.GridMap, set.panel_Button) = (set.gameObject, grid, Obj("panel_Button", set.gameObject));
-		Fill(set, set.panel_Button);
-		var warn = Add<Warning>("panel_Reset", set.gameObject, false);
-		set.panel_Reset = warn.Panel_Warning = warn.gameObject;
-		(warn.GameObject_parent, warn.Panel_DialogWarning) = (set.gameObject, Obj("Panel_DialogWarning", warn.gameObject));
-		Fill(warn, warn.Panel_DialogWarning);
+		var set = Settings(ui);
+		set.GridMap = grid;
 		var menu = Add<Menu_Ingame>("panel_menu", ui, false);
 		(menu.panel_menu, menu.panel_Setting, menu.panel_Dialog) = (menu.gameObject, set.gameObject, Obj("panel_Dialog", menu.gameObject));
 		Fill(menu, menu.panel_Dialog);

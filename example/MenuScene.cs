@@ -90,16 +90,9 @@ public static partial class Host
 			Achi("Kill", "mystics", "KillMystic", 20, 200), Achi("Kill", "enemies", "CountAllEnemiesIsKilled", 500, 500) };
 
 		// Settings, with the reset warning and the leaderboard's log-out.
-		var set = Add<MainSetting>("panel_Setting", canvas, false);
-		sel.panel_Setting = set.panel_Setting = set.gameObject;
-		set.panel_Button = Obj("panel_Button", set.gameObject);
-		Fill(set, set.panel_Button);
+		var set = Settings(canvas);
+		sel.panel_Setting = set.gameObject;
 		Btn("OnLogOut", set.panel_Button, lb.OnLogOut);
-		var warn = Add<Warning>("panel_Reset", set.gameObject, false);
-		set.panel_Reset = warn.Panel_Warning = warn.gameObject;
-		warn.GameObject_parent = set.gameObject;
-		warn.Panel_DialogWarning = Obj("Panel_DialogWarning", warn.gameObject);
-		Fill(warn, warn.Panel_DialogWarning);
 
 		// Info: enemy and tower pages.
 		var inf = Add<Infor>("panel_infor", canvas, false);
@@ -125,12 +118,4 @@ public static partial class Host
 
 	static Achievement Achi(string infor1, string infor2, string key, int target, int money) =>
 		new Achievement { infor1 = infor1, infor2 = infor2, key = key, totalProgress = target, money = money };
-
-	/// <summary>Gives each empty Button and Text field of c a new one under parent, named after the field.</summary>
-	static void Fill(Component c, GameObject parent)
-	{
-		foreach (var f in c.GetType().GetFields())
-			if (f.GetValue(c) == null && f.FieldType == typeof(Button)) f.SetValue(c, Btn(f.Name, parent));
-			else if (f.GetValue(c) == null && f.FieldType == typeof(Text)) f.SetValue(c, Txt(f.Name, parent));
-	}
 }

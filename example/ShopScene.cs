@@ -18,7 +18,6 @@ public static partial class Host
 		Sounds(Add<SoundManager>("SoundManager"));
 		var shop = Add<SceneShopController>("SceneShopController");
 		UnityAction Call(string method) => (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), shop, method);
-		void Set(string field, object value) => typeof(SceneShopController).GetField(field).SetValue(shop, value);
 
 		string[] pageCalls = { "ClickTower", "ClickArchive", "ClickShop" }, labels = { "TOWER", "ARCHIVE", "SHOP" };
 		shop.pagesUpgrade = new GameObject[3];
@@ -41,10 +40,10 @@ public static partial class Host
 				stars[i] = Txt("star" + n + (i + 1), tower, "*").gameObject;
 				upgrades[i] = Btn(call, tower, Call(call), false).gameObject;
 			}
-			Set("star" + n, stars);
-			Set("upgrade" + n, upgrades);
-			Set("full" + n, Txt("full" + n, tower, "FULL", false).gameObject);
-			Set("coinPays" + n, Txt("coinPays" + n, tower));
+			Set(shop, "star" + n, stars);
+			Set(shop, "upgrade" + n, upgrades);
+			Set(shop, "full" + n, Txt("full" + n, tower, "FULL", false).gameObject);
+			Set(shop, "coinPays" + n, Txt("coinPays" + n, tower));
 		}
 
 		var page = shop.pagesUpgrade[2];
