@@ -188,7 +188,8 @@ public class GameManagerBehavior : MonoBehaviour
 		Time.timeScale = 1;
 		if(scenesValue == 0)
 		{
-			if(PlayerPrefs.GetInt("Music") == 1)
+			// Music defaults to on, as the first launch below stores it.
+			if(PlayerPrefs.GetInt("Music", 1) == 1)
 			{
 				soundManager.musicSource.clip = SoundMap;
 				soundManager.musicSource.Play();

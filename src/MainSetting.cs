@@ -159,7 +159,8 @@ public class MainSetting : MonoBehaviour
             btn_VibrateOn.gameObject.SetActive(false);
         }
         // The pop-in tween runs on scaled time, so the game is unpaused while it plays and paused
-        // again when it completes. This only happens when scenesValue is not 0.
+        // again when it completes, if the panel is still open. This only happens when scenesValue
+        // is not 0.
         if (gameManager.scenesValue != 0)
         {
             Time.timeScale = 1;
@@ -167,7 +168,7 @@ public class MainSetting : MonoBehaviour
         panel_Button.gameObject.transform.DOScale(1.2f, 0f);
         panel_Button.gameObject.transform.DOScale(1f, 0.5f).OnComplete(() =>
         {
-            if (gameManager.scenesValue != 0)
+            if (gameManager.scenesValue != 0 && panel_Setting.activeInHierarchy)
             {
                 Time.timeScale = 0;
             }

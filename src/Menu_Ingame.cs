@@ -58,10 +58,14 @@ public class Menu_Ingame : MonoBehaviour
     {
         panel_Dialog.gameObject.transform.DOScale(1.2f, 0f);
         // The game is paused only after the pop-in completes, because a scaled-time tween would
-        // freeze at timeScale 0.
+        // freeze at timeScale 0, and only if the menu is still open then: Resume, Setting and Exit
+        // may come first.
         panel_Dialog.gameObject.transform.DOScale(1f, 0.5f).OnComplete(() =>
         {
-            Time.timeScale = 0;
+            if (panel_menu.activeInHierarchy && !isClickMenu)
+            {
+                Time.timeScale = 0;
+            }
         });
     }
 

@@ -53,8 +53,6 @@ public class SoundManager : MonoBehaviour
 
     void Awake()
     {
-        instance = this;
-
         if (instance == null)
         {
             instance = this;
@@ -189,7 +187,7 @@ public class SoundManager : MonoBehaviour
     public void Before_EnemySound()
     {
         ButtonClick.clip = Sound_BeforeEnemy;
-        if (PlayerPrefs.GetInt("Music") == 1)
+        if (PlayerPrefs.GetInt("Sound") == 1)
         {
             ButtonClick.Play();
         }

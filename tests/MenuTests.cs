@@ -48,7 +48,7 @@ public class MenuTests
 			Assert.Equal(1, PlayerPrefs.GetFloat("Machine" + i + "Damage"));
 			Assert.Equal(1, PlayerPrefs.GetFloat("Machine" + i + "Rate"));
 		}
-		Assert.False(SoundManager.instance.musicSource.isPlaying);
+		Assert.True(SoundManager.instance.musicSource.isPlaying);
 		var kept = new Object[] { DataManager.Instance, AdManagerUnity.Instance, Purchaser.Instance, NextSceneAnimation.Instance };
 
 		PlayerPrefs.SetInt("Money", 900);
