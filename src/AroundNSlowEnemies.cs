@@ -30,9 +30,6 @@ public class AroundNSlowEnemies : MonoBehaviour {
         towerData = gameObject.GetComponentInChildren<TowerData>();
 
         gameManager = GameObject.Find("GameManager").GetComponent<GameManagerBehavior>();
-        // Seconds between shots, scaled by the saved rate multiplier. It is read once here, so
-        // later PlayerPrefs or level changes don't touch it until a new Start.
-        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine6Rate");
     }
 
     void Awake()
@@ -47,6 +44,8 @@ public class AroundNSlowEnemies : MonoBehaviour {
 
     void Update()
     {
+        // Seconds between shots at the current level, scaled by the saved rate multiplier.
+        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine6Rate");
         if (Time.time - lastShotTime > getFireRate)
         {
             // Damage per level is the base times 1, 1.35 or 1.7, times the saved multiplier.
@@ -70,22 +69,18 @@ public class AroundNSlowEnemies : MonoBehaviour {
                 {
                     if (enemiesInRange[i] != null)
                     {
+                        checkEnemyDie = 0;
                         Shoot(enemiesInRange[i]);
-                        // checkEnemyDie is set by Shoot when any kill happens and is cleared only
-                        // when a new enemy enters. After one kill, no enemy gets slowed again
-                        // until then.
+                        // checkEnemyDie is set by Shoot when this hit kills, so a killed enemy is
+                        // not slowed.
                         if (enemiesInRange.Count != 0 && checkEnemyDie != 1)
                         {
                             // Mathf.Min means a slower speed already set elsewhere is not raised
                             // back up. Example: default 3, SlowSpeed 1 gives at most 2.
                             enemiesInRange[i].GetComponent<MoveEnemy>().speed = Mathf.Min(enemiesInRange[i].GetComponent<MoveEnemy>().speedDefault - towerData.CurrentLevel.SlowSpeed, enemiesInRange[i].GetComponent<MoveEnemy>().speed);
                         }
-                        // checkEnemyRemove is set on any exit and cleared on any enter, so it
-                        // gates restore coroutines for every enemy, not just the one that left.
-                        if (checkEnemyRemove != 1)
-                        {
-                            StartCoroutine(SlowSecEnemies(enemiesInRange[i]));
-                        }
+                        // Every hit enemy gets its speed back 0.3 s later, also once it has left.
+                        StartCoroutine(SlowSecEnemies(enemiesInRange[i]));
                     }
                 }
             }
@@ -129,7 +124,6 @@ public class AroundNSlowEnemies : MonoBehaviour {
             // Subscribe so a destroyed enemy is taken out of the list. OnTriggerExit2D
             // unsubscribes; an enemy killed inside range stays subscribed.
             del.enemyDelegate += OnEnemyDestroy;
-            // Any new entry re-enables slowing and restoring for all enemies in range.
             checkEnemyDie = 0;
             checkEnemyRemove = 0;
 
@@ -185,9 +179,7 @@ public class AroundNSlowEnemies : MonoBehaviour {
     IEnumerator SlowSecEnemies(GameObject enemy)
     {
         yield return new WaitForSeconds(.3f);
-        // Speed is restored only while some enemy is still in range; if the list is empty, a
-        // slowed enemy keeps its reduced speed.
-        if (null != enemy && enemiesInRange.Count!=0)
+        if (null != enemy)
         {
             enemy.GetComponent<MoveEnemy>().speed = enemy.GetComponent<MoveEnemy>().speedDefault; ;
         }

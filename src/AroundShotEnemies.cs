@@ -27,9 +27,6 @@ public class AroundShotEnemies : MonoBehaviour {
         towerData = gameObject.GetComponentInChildren<TowerData>();
 
         gameManager = GameObject.Find("GameManager").GetComponent<GameManagerBehavior>();
-        // Shot interval is fireRate times the saved multiplier, fixed at Start. Example: 1.5 s
-        // times 0.8 gives a shot about every 1.2 s.
-        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine4Rate");
     }
 
     void Awake()
@@ -43,6 +40,9 @@ public class AroundShotEnemies : MonoBehaviour {
 
     void Update()
     {
+        // Shot interval is the current level's fireRate times the saved multiplier. Example: 1.5 s
+        // times 0.8 gives a shot about every 1.2 s.
+        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine4Rate");
         if (Time.time - lastShotTime > getFireRate)
         {
             // Level scaling is 1, 1.4 or 1.8 times base, times the saved multiplier. Example:

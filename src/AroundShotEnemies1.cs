@@ -27,9 +27,6 @@ public class AroundShotEnemies1 : MonoBehaviour {
         towerData = gameObject.GetComponentInChildren<TowerData>();
 
         gameManager = GameObject.Find("GameManager").GetComponent<GameManagerBehavior>();
-        // Fire interval is taken once at Start from the level fireRate times the saved
-        // Machine9Rate.
-        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine9Rate");
     }
 
     void Awake()
@@ -42,6 +39,8 @@ public class AroundShotEnemies1 : MonoBehaviour {
 
     void Update()
     {
+        // Fire interval is the current level's fireRate times the saved Machine9Rate.
+        getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine9Rate");
         if (Time.time - lastShotTime > getFireRate)
         {
             // Multipliers are 1, 1.4 and 1.8 by level. Example: damage 5, level 1, multiplier 1.2

@@ -39,22 +39,23 @@ public class BulletArea : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		float timeInterval = Time.time - startTime;
-		// Lerp clamps t at 1, so the bullet lands exactly on targetPosition once timeInterval *
-		// speed reaches distance; e.g. distance 5 at speed 10 arrives after 0.5 s.
+		// Lerp clamps t at 1, so the bullet lands on targetPosition (to within float rounding, which
+		// == allows) once timeInterval * speed reaches distance; e.g. distance 5 at speed 10
+		// arrives after 0.5 s.
 		gameObject.transform.position = Vector3.Lerp (startPosition, targetPosition, timeInterval * speed / distance);
 
 		// kiểm tra đến đúng vị trí đến chưa
-		if (gameObject.transform.position.Equals (targetPosition))
+		if (gameObject.transform.position == targetPosition)
 		{
 			// Damage is only applied while the target object still exists; otherwise the bullet
 			// just recycles.
 			if (target!=null)
 			{
-				// Base damage per level times the saved upgrade multiplier, truncated to int: 150
-				// * 1.25 = 187. An unset key reads as 0 and gives 0 damage.
-				if(GameObject.Find("Bullet10_level1(Clone)")){GameObject.Find("Bullet10_level1(Clone)").GetComponent<BulletArea>().damage = (int) (120 * PlayerPrefs.GetFloat("Machine10Damage"));}
-				if(GameObject.Find("Bullet10_level2(Clone)")){GameObject.Find("Bullet10_level2(Clone)").GetComponent<BulletArea>().damage = (int) (150 * PlayerPrefs.GetFloat("Machine10Damage"));}
-				if(GameObject.Find("Bullet10_level3(Clone)")){GameObject.Find("Bullet10_level3(Clone)").GetComponent<BulletArea>().damage = (int) (180 * PlayerPrefs.GetFloat("Machine10Damage"));}
+				// This bullet's damage by its level: the base times the saved upgrade multiplier,
+				// truncated to int: 150 * 1.25 = 187. An unset key reads as 0 and gives 0 damage.
+				if(gameObject.name.Equals("Bullet10_level1(Clone)")){damage = (int) (120 * PlayerPrefs.GetFloat("Machine10Damage"));}
+				if(gameObject.name.Equals("Bullet10_level2(Clone)")){damage = (int) (150 * PlayerPrefs.GetFloat("Machine10Damage"));}
+				if(gameObject.name.Equals("Bullet10_level3(Clone)")){damage = (int) (180 * PlayerPrefs.GetFloat("Machine10Damage"));}
 
 				for (int i = 0; i < enemiesInRange.Count; i++)
 				{

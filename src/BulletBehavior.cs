@@ -47,25 +47,26 @@ public class BulletBehavior : MonoBehaviour
 		gameObject.transform.position = Vector3.Lerp(startPosition, targetPosition, timeInterval * speed / distance);
 		
 		// kiểm tra đến đúng vị trí đến chưa
-		if (gameObject.transform.position.Equals(targetPosition) && hit == 0)
+		if (gameObject.transform.position == targetPosition && hit == 0)
 		{
 			
 			if (target != null)
 			{
-				// Base damage per level times the saved upgrade multiplier, truncated to int: 11 *
-				// 1.5 = 16.5 becomes 16. An unset key reads as 0 and gives 0 damage.
-				if(GameObject.Find("Bullet1_Level1(Clone)")){GameObject.Find("Bullet1_Level1(Clone)").GetComponent<BulletBehavior>().damage = (int) (8 * PlayerPrefs.GetFloat("Machine1Damage"));}
-				if(GameObject.Find("Bullet1_level2(Clone)")){GameObject.Find("Bullet1_level2(Clone)").GetComponent<BulletBehavior>().damage = (int) (11 * PlayerPrefs.GetFloat("Machine1Damage"));}
-				if(GameObject.Find("Bullet1_level3(Clone)")){GameObject.Find("Bullet1_level3(Clone)").GetComponent<BulletBehavior>().damage = (int) (14 * PlayerPrefs.GetFloat("Machine1Damage"));}
-				if(GameObject.Find("Bullet3_level1(Clone)")){GameObject.Find("Bullet3_level1(Clone)").GetComponent<BulletBehavior>().damage = (int) (24 * PlayerPrefs.GetFloat("Machine3Damage"));}
-				if(GameObject.Find("Bullet3_level2(Clone)")){GameObject.Find("Bullet3_level2(Clone)").GetComponent<BulletBehavior>().damage = (int) (35 * PlayerPrefs.GetFloat("Machine3Damage"));}
-				if(GameObject.Find("Bullet3_level3(Clone)")){GameObject.Find("Bullet3_level3(Clone)").GetComponent<BulletBehavior>().damage = (int) (45 * PlayerPrefs.GetFloat("Machine3Damage"));}
-				if(GameObject.Find("Bullet5_level1(Clone)")){GameObject.Find("Bullet5_level1(Clone)").GetComponent<BulletBehavior>().damage = (int) (60 * PlayerPrefs.GetFloat("Machine5Damage"));}
-				if(GameObject.Find("Bullet5_level2(Clone)")){GameObject.Find("Bullet5_level2(Clone)").GetComponent<BulletBehavior>().damage = (int) (84 * PlayerPrefs.GetFloat("Machine5Damage"));}
-				if(GameObject.Find("Bullet5_level3(Clone)")){GameObject.Find("Bullet5_level3(Clone)").GetComponent<BulletBehavior>().damage = (int) (90 * PlayerPrefs.GetFloat("Machine5Damage"));}
-				if(GameObject.Find("Bullet8_level1(Clone)")){GameObject.Find("Bullet8_level1(Clone)").GetComponent<BulletBehavior>().damage = (int) (20 * PlayerPrefs.GetFloat("Machine8Damage"));}
-				if(GameObject.Find("Bullet8_level2(Clone)")){GameObject.Find("Bullet8_level2(Clone)").GetComponent<BulletBehavior>().damage = (int) (27 * PlayerPrefs.GetFloat("Machine8Damage"));}
-				if(GameObject.Find("Bullet8_level3(Clone)")){GameObject.Find("Bullet8_level3(Clone)").GetComponent<BulletBehavior>().damage = (int) (35 * PlayerPrefs.GetFloat("Machine8Damage"));}
+				// This bullet's damage by its level: the base times the saved upgrade multiplier,
+				// truncated to int: 11 * 1.5 = 16.5 becomes 16. An unset key reads as 0 and gives 0
+				// damage.
+				if(gameObject.name.Equals("Bullet1_Level1(Clone)")){damage = (int) (8 * PlayerPrefs.GetFloat("Machine1Damage"));}
+				if(gameObject.name.Equals("Bullet1_level2(Clone)")){damage = (int) (11 * PlayerPrefs.GetFloat("Machine1Damage"));}
+				if(gameObject.name.Equals("Bullet1_level3(Clone)")){damage = (int) (14 * PlayerPrefs.GetFloat("Machine1Damage"));}
+				if(gameObject.name.Equals("Bullet3_level1(Clone)")){damage = (int) (24 * PlayerPrefs.GetFloat("Machine3Damage"));}
+				if(gameObject.name.Equals("Bullet3_level2(Clone)")){damage = (int) (35 * PlayerPrefs.GetFloat("Machine3Damage"));}
+				if(gameObject.name.Equals("Bullet3_level3(Clone)")){damage = (int) (45 * PlayerPrefs.GetFloat("Machine3Damage"));}
+				if(gameObject.name.Equals("Bullet5_level1(Clone)")){damage = (int) (60 * PlayerPrefs.GetFloat("Machine5Damage"));}
+				if(gameObject.name.Equals("Bullet5_level2(Clone)")){damage = (int) (84 * PlayerPrefs.GetFloat("Machine5Damage"));}
+				if(gameObject.name.Equals("Bullet5_level3(Clone)")){damage = (int) (90 * PlayerPrefs.GetFloat("Machine5Damage"));}
+				if(gameObject.name.Equals("Bullet8_level1(Clone)")){damage = (int) (20 * PlayerPrefs.GetFloat("Machine8Damage"));}
+				if(gameObject.name.Equals("Bullet8_level2(Clone)")){damage = (int) (27 * PlayerPrefs.GetFloat("Machine8Damage"));}
+				if(gameObject.name.Equals("Bullet8_level3(Clone)")){damage = (int) (35 * PlayerPrefs.GetFloat("Machine8Damage"));}
 				
 				target.GetComponent<MoveEnemy>().timeUnhideHealth = 0.8f;
 				var hpPokemon = target.transform.Find("HealthBar");
@@ -120,7 +121,7 @@ public class BulletBehavior : MonoBehaviour
 		}
 
 		// Once landed it draws behind other sprites (-20); in flight it draws in front (9).
-		if ((gameObject.transform.position.Equals(targetPosition)))
+		if ((gameObject.transform.position == targetPosition))
 		{
 			gameObject.GetComponent<SpriteRenderer>().sortingOrder = -20;
 		}
@@ -129,9 +130,9 @@ public class BulletBehavior : MonoBehaviour
 			gameObject.GetComponent<SpriteRenderer>().sortingOrder = 9;
 		}
 		
-		// Scheduled every frame, so a call is always pending 0.1 s ahead and the bullet is
-		// recycled then even if it has not arrived.
-		Invoke("TurnOffBullet", 0.1f);
+		// Scheduled every frame, so a call is always pending 0.1 s past the end of the flight, and
+		// a bullet that has not landed by then is recycled.
+		Invoke("TurnOffBullet", distance / speed + 0.1f);
 	}
 	
 	// đưa bullet vào pool
@@ -150,7 +151,7 @@ public class BulletBehavior : MonoBehaviour
 	{
 		yield return  new WaitForEndOfFrame();
 		
-		if (gameObject.transform.position.Equals(targetPosition))
+		if (gameObject.transform.position == targetPosition)
 		{
 			ObjectPoolExtensions.Recycle(gameObject);
 		}

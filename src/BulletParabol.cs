@@ -30,24 +30,21 @@ public class BulletParabol : MonoBehaviour
         moveparabol(startPosition, targetPosition, 0.4f);
 	    
 	    //update dam sat thuong
-	    if (GameObject.Find("Bullet7Canon_level1(Clone)"))
+	    if (gameObject.name.Equals("Bullet7Canon_level1(Clone)"))
         {
             // PlayerPrefs.GetFloat returns 0 for a missing key, so damage is 0 until
             // Machine7Damage is stored.
-            GameObject.Find("Bullet7Canon_level1(Clone)").GetComponent<BulletParabol>().damage =
-                (int)(50 * PlayerPrefs.GetFloat("Machine7Damage"));
+            damage = (int)(50 * PlayerPrefs.GetFloat("Machine7Damage"));
         }
 
-        if (GameObject.Find("Bullet7Canon_level2(Clone)"))
+        if (gameObject.name.Equals("Bullet7Canon_level2(Clone)"))
         {
-            GameObject.Find("Bullet7Canon_level2(Clone)").GetComponent<BulletParabol>().damage =
-                (int)(65 * PlayerPrefs.GetFloat("Machine7Damage"));
+            damage = (int)(65 * PlayerPrefs.GetFloat("Machine7Damage"));
         }
 
-        if (GameObject.Find("Bullet7Canon_level3(Clone)"))
+        if (gameObject.name.Equals("Bullet7Canon_level3(Clone)"))
         {
-            GameObject.Find("Bullet7Canon_level3(Clone)").GetComponent<BulletParabol>().damage =
-                (int)(80 * PlayerPrefs.GetFloat("Machine7Damage"));
+            damage = (int)(80 * PlayerPrefs.GetFloat("Machine7Damage"));
         }
     }
 
@@ -105,9 +102,9 @@ public class BulletParabol : MonoBehaviour
                         PlayerPrefs.SetInt("KillMystic", PlayerPrefs.GetInt("KillMystic")+1);
                     }
                     SoundManager.instance.RandomEnemySound(enemiesInRange[i].GetComponent<MoveEnemy>().indexSound);
-                    if (target.gameObject.name.Equals("9Enemy(Clone)"))
+                    if (enemiesInRange[i].gameObject.name.Equals("9Enemy(Clone)"))
                     {
-                        target.GetComponent<OnDesTroyOtoBoom>().Killed = 1; //neu no bom la sword boss, set so luong enemy bi giet cung luc la 1
+                        enemiesInRange[i].GetComponent<OnDesTroyOtoBoom>().Killed = 1; //neu no bom la sword boss, set so luong enemy bi giet cung luc la 1
                     }
 	                enemiesInRange[i].Recycle();
 	                // Every kill pays: a check of isEnemiesDie, set true just above, stood here and let none pay.
@@ -157,7 +154,7 @@ public class BulletParabol : MonoBehaviour
 	        EnemyDestructionDelegate del = other.gameObject.GetComponent<EnemyDestructionDelegate>();
 	        del.enemyDelegate -= OnEnemyDestroy;
 	        
-		    isEnemiesDie = true;
+		    isEnemiesDie = false;
 	    }
 	}
 }

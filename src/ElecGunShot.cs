@@ -20,13 +20,13 @@ public class ElecGunShot : MonoBehaviour
 		lastShotTime = Time.time;
 		towerData = gameObject.GetComponentInChildren<TowerData>();
 		gameManager = GameObject.Find("GameManager").GetComponent<GameManagerBehavior>();
-		// Read once here, so a later level change on towerData does not change this tower's rate.
-		getFireRate = towerData.CurrentLevel.fireRate;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
+		// Read each frame, so a level change on towerData changes this tower's rate too.
+		getFireRate = towerData.CurrentLevel.fireRate;
 		//get Enemy closest to the goal
 		GameObject target = null;
 		// Starts at float.MaxValue so the first enemy in range always becomes the target; with an

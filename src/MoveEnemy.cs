@@ -151,7 +151,7 @@ public class MoveEnemy : MonoBehaviour
 			// quay đng
 			gameObject.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, waypoints[(current)].transform.position.z-2);
 		}
-		else if(gameObject.transform.position.y > waypoints[(current)].transform.position.y)
+		else
 		{
 			// mac dinh hien thi
 			gameObject.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 2);
@@ -223,8 +223,8 @@ public class MoveEnemy : MonoBehaviour
 	/// </summary>
 	void OnDestroy()
 	{
-		// Runs on every destroy, including scene unload; the isQuitting flag is set but never
-		// tested here.
+		// Skipped when the application quits; a scene unload still runs it.
+		if (isQuitting) return;
 		GameObject effect=Prefab_EnemyDestroy.Spawn();
 		effect.transform.position=this.transform.position;
 

@@ -32,8 +32,16 @@ public class ShootEnemies : MonoBehaviour
 		gameManager = GameObject.Find("GameManager").GetComponent<GameManagerBehavior>();
 		target = null;
 
-		// Fire rate is scaled by a saved multiplier per machine type; a missing key reads as 0,
-		// giving no delay. Types not listed keep 0.
+
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// The current level's fire rate, scaled by a saved multiplier per machine type; a missing
+		// key reads as 0, giving no delay. Types not listed keep 0.
 		if (towerData.CurrentLevel.isMachineType==1)
 		{
 			getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine1Rate");
@@ -58,14 +66,6 @@ public class ShootEnemies : MonoBehaviour
 		{
 			getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine10Rate");
 		}
-
-
-
-	}
-	
-	// Update is called once per frame
-	void Update () 
-	{
 		// lock on target
 		float distanceToEnemy = float.MaxValue;
 		// Keeps the locked target until it leaves range, choosing the nearest to the tower only

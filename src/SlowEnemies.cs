@@ -30,18 +30,15 @@ public class SlowEnemies : MonoBehaviour
 		lastShotTime = Time.time;
 		enemiesInRange = new List<GameObject>();
 		towerData = this.gameObject.GetComponentInChildren<TowerData>();
-
-		// A missing Machine2Rate key reads as 0, which reapplies the slow every frame.
-		getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine2Rate");
 		
 
 	}
 
 	void Update()
 	{
-		
-		
-		
+		// The current level's rate; a missing Machine2Rate key reads as 0, which reapplies the
+		// slow every frame.
+		getFireRate = towerData.CurrentLevel.fireRate * PlayerPrefs.GetFloat("Machine2Rate");
 	if (Time.time - lastShotTime > getFireRate)
 		{
 			for (int i = 0; i < enemiesInRange.Count; i++)
@@ -106,8 +103,8 @@ public class SlowEnemies : MonoBehaviour
 
 			EnemyDestructionDelegate del = other.gameObject.GetComponent<EnemyDestructionDelegate>();
 			del.enemyDelegate -= OnEnemyDestroy;
-			// Speed is raised from its current value and is not reset to speedDefault.
-			other.GetComponent<MoveEnemy>().speed = other.GetComponent<MoveEnemy>().speed + towerData.CurrentLevel.SlowSpeed;
+			// Out of range the enemy walks at its default speed again.
+			other.GetComponent<MoveEnemy>().speed = other.GetComponent<MoveEnemy>().speedDefault;
 		}
 	}
 

@@ -45,6 +45,8 @@ public class cannon : MonoBehaviour
 
     void OnDestroy()
     {
+        // Only a projectile that ended its flight hits; one torn down in flight (a scene unload) doesn't.
+        if (elapse_time <= 0.6f) return;
         enemiesrange= GameObject.FindGameObjectsWithTag("nonfly");
         foreach (GameObject enemy in enemiesrange)
         {

@@ -230,6 +230,41 @@ public class LevelTests
 		Assert.True(e.transform.Find("HealthBar").gameObject.activeSelf);
 	}
 
+	// Shots fired as the towers fire them, each at a standing enemy: every one lands with its own level's upgraded
+	// damage, however long it flies, wherever it lands and whichever lands first; a shell hits what is under it.
+	[Fact]
+	public void ShotsLandWithTheirOwnDamageHoweverTheyFly()
+	{
+		Level();
+		foreach (var n in new[] { 1, 7, 10 }) PlayerPrefs.SetFloat("Machine" + n + "Damage", 1.5f);
+		MoveEnemy Stand(float x, float y, float hp = 100)
+		{
+			var m = Walk(Spawner.waves[0].enemyPrefab[0], 1, 0, hp);
+			(m.beginMove, m.speed, m.transform.position) = (1, 0, new Vector3(x, y, 0));
+			return m;
+		}
+		void Fire(int tower, float x, float y, MoveEnemy at, float speed = 50)
+		{
+			var from = new Vector3(x, y, 0);
+			var shot = Control.instance.towerPrefabs[tower - 1].GetComponent<TowerData>().levels[0].bullet.Spawn(from);
+			dynamic b = tower == 7 ? shot.GetComponent<BulletParabol>() : tower == 10 ? shot.GetComponent<BulletArea>() : (Component)shot.GetComponent<BulletBehavior>();
+			(b.startPosition, b.targetPosition, b.target, b.speed) = (from, at.transform.position, at.gameObject, speed);
+		}
+		var (rounded, slow, first, second) = (Stand(0.4f, 16), Stand(13, 14), Stand(16, 12), Stand(11, 10));
+		Fire(1, -3.4f, 16, rounded); // lands a float step off its target
+		Fire(1, 10, 14, slow, 5); // flies 0.6 s
+		Fire(1, 8, 12, first);
+		Fire(1, 10, 10, second); // lands before the first
+		var (area1, area2) = (Stand(0, -10, 1000), Stand(-8, -14, 1000));
+		Fire(10, -10, -10, area1);
+		Fire(10, -10, -14, area2);
+		var (left, under) = (Stand(11.2f, 30), Stand(13, 30));
+		Fire(7, 9, 30, under); // passes over left, which it leaves before it lands
+		Host.Do("wait 1");
+		Assert.Equal(new[] { 88f, 88, 88, 88, 820, 820, 100, 25 },
+			new[] { rounded, slow, first, second, area1, area2, left, under }.Select(m => Bar(m).currentHealth));
+	}
+
 	[Theory]
 	[InlineData("Gun_play4", 10, 1.3f)]
 	[InlineData("Gun_play6", 8, 0.8f)]
@@ -257,18 +292,42 @@ public class LevelTests
 		var e = Walk(Spawner.waves[0].enemyPrefab[0], 1, 2);
 		Host.Do("wait 0.6");
 		Assert.Equal(e.speedDefault - 0.75f, e.speed, 4);
+		Assert.True(Until(() => e.currentWaypoint == 3, 5));
+		Assert.Equal(e.speedDefault, e.speed);
+	}
+
+	[Fact]
+	public void EnemiesLeavingTheSlowingAreaTowerWalkAtTheirSpeedAgain()
+	{
+		Level(1, 1, "60000");
+		Tower("Gun_play6");
+		var prefab = Spawner.waves[0].enemyPrefab[0];
+		var (a, b) = (Walk(prefab, 1, 2), Walk(prefab, 2, 1));
+		a.speed = a.speedDefault = b.speed = b.speedDefault = 1;
+		Assert.True(Until(() => b.speed < 1, 2));
+		a.gameObject.SetActive(false);
+		Assert.True(Until(() => b.speed == 1, 1));
+		Assert.True(Until(() => b.speed < 1, 1));
+		b.gameObject.SetActive(false);
+		Host.Do("wait 0.4");
+		Assert.Equal((1f, 1f), (a.speed, b.speed));
 	}
 
 	[Fact]
 	public void ElectricTowerHitsTheEnemyNearestItsGoal()
 	{
 		Level(1, 1, "90000");
-		Tower("Gun_play9");
+		var data = Tower("Gun_play9").GetComponent<TowerData>();
 		var prefab = Spawner.waves[0].enemyPrefab[0];
 		var (far, near) = (Walk(prefab, 1, 2), Walk(prefab, 2, 1));
 		Assert.True(Until(() => Bar(near).currentHealth < 94, 2));
 		Host.Do("wait 0.1");
 		Assert.Equal((94f, 82f), (Bar(far).currentHealth, Bar(near).currentHealth));
+		// A level up with a shorter rate fires at that rate: a beam (12) and two area shots (6 × 1.4) in 0.3 s.
+		data.levels[1].fireRate = 0.2f;
+		data.increaseLevel();
+		Host.Do("wait 0.3");
+		Assert.Equal(53.2f, Bar(near).currentHealth, 3);
 	}
 
 	[Fact]
@@ -286,6 +345,10 @@ public class LevelTests
 		Assert.Equal(0f, Time.timeScale);
 		Host.Do("click btn_Back");
 		Assert.Equal((1f, false), (Time.timeScale, Active("panel_Setting")));
+		Host.Do("click btn_Setting");
+		Host.Do("click btn_Back");
+		Host.Do("wait 0.6");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -297,6 +360,10 @@ public class LevelTests
 		Assert.Equal(0f, Time.timeScale);
 		Host.Do("click btn_Resume");
 		Assert.Equal((1f, false), (Time.timeScale, Active("panel_menu")));
+		Host.Do("click btn_Menu");
+		Host.Do("click btn_Resume");
+		Host.Do("wait 0.6");
+		Assert.Equal(1f, Time.timeScale);
 		Host.Do("click btn_Menu");
 		Host.Do("wait 0.6");
 		Host.Do("click btn_Setting");
