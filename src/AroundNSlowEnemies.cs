@@ -20,7 +20,6 @@ public class AroundNSlowEnemies : MonoBehaviour {
     private GameManagerBehavior gameManager;
     private float getFireRate;
     private int checkEnemyDie;
-    private int checkEnemyRemove ;
 
     void Start()
     {
@@ -124,8 +123,6 @@ public class AroundNSlowEnemies : MonoBehaviour {
             // Subscribe so a destroyed enemy is taken out of the list. OnTriggerExit2D
             // unsubscribes; an enemy killed inside range stays subscribed.
             del.enemyDelegate += OnEnemyDestroy;
-            checkEnemyDie = 0;
-            checkEnemyRemove = 0;
 
         }
     }
@@ -136,7 +133,6 @@ public class AroundNSlowEnemies : MonoBehaviour {
             enemiesInRange.Remove(other.gameObject);
             EnemyDestructionDelegate del = other.gameObject.GetComponent<EnemyDestructionDelegate>();
             del.enemyDelegate -= OnEnemyDestroy;
-            checkEnemyRemove = 1;
 
         }
     }

@@ -107,11 +107,8 @@ public class BulletParabol : MonoBehaviour
                         enemiesInRange[i].GetComponent<OnDesTroyOtoBoom>().Killed = 1; //neu no bom la sword boss, set so luong enemy bi giet cung luc la 1
                     }
 	                enemiesInRange[i].Recycle();
-	                // Every kill pays: a check of isEnemiesDie, set true just above, stood here and let none pay.
-	                {
-		                gameManager.MONEY += enemiesInRange[i].GetComponent<MoveEnemy>().value;
-		                gameManager.Score += enemiesInRange[i].GetComponent<MoveEnemy>().scoreBonus;
-	                }
+	                gameManager.MONEY += enemiesInRange[i].GetComponent<MoveEnemy>().value;
+	                gameManager.Score += enemiesInRange[i].GetComponent<MoveEnemy>().scoreBonus;
 	                PlayerPrefs.SetInt("CountAllEnemiesIsKilled", PlayerPrefs.GetInt("CountAllEnemiesIsKilled") + 1);
 		            gameManager.KillInLevel++;
 	            }
