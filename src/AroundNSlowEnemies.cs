@@ -56,11 +56,11 @@ public class AroundNSlowEnemies : MonoBehaviour {
             }
             else if (towerData.currentLevelIndex == 1)
             {
-                damageAttack = damage * 1.35f * PlayerPrefs.GetFloat("Machine6Damage"); ;
+                damageAttack = damage * 1.35f * PlayerPrefs.GetFloat("Machine6Damage");
             }
             else if (towerData.currentLevelIndex == 2)
             {
-                damageAttack = damage * 1.7f * PlayerPrefs.GetFloat("Machine6Damage"); ;
+                damageAttack = damage * 1.7f * PlayerPrefs.GetFloat("Machine6Damage");
             }
             if (!gameManager.gameOver)
             {
@@ -177,7 +177,7 @@ public class AroundNSlowEnemies : MonoBehaviour {
         yield return new WaitForSeconds(.3f);
         if (null != enemy)
         {
-            enemy.GetComponent<MoveEnemy>().speed = enemy.GetComponent<MoveEnemy>().speedDefault; ;
+            enemy.GetComponent<MoveEnemy>().speed = enemy.GetComponent<MoveEnemy>().speedDefault;
         }
     }
 

@@ -53,11 +53,11 @@ public class AroundShotEnemies : MonoBehaviour {
             }
             else if (towerData.currentLevelIndex == 1)
             {
-                damageAttack = damage * 1.4f * PlayerPrefs.GetFloat("Machine4Damage"); ;
+                damageAttack = damage * 1.4f * PlayerPrefs.GetFloat("Machine4Damage");
             }
             else if (towerData.currentLevelIndex == 2)
             {
-                damageAttack = damage * 1.8f * PlayerPrefs.GetFloat("Machine4Damage"); ;
+                damageAttack = damage * 1.8f * PlayerPrefs.GetFloat("Machine4Damage");
             }
             if (!gameManager.gameOver)
             {

@@ -51,11 +51,11 @@ public class AroundShotEnemies1 : MonoBehaviour {
             }
             else if (towerData.currentLevelIndex == 1)
             {
-                damageAttack = damage * 1.4f * PlayerPrefs.GetFloat("Machine9Damage"); ;
+                damageAttack = damage * 1.4f * PlayerPrefs.GetFloat("Machine9Damage");
             }
             else if (towerData.currentLevelIndex == 2)
             {
-                damageAttack = damage * 1.8f * PlayerPrefs.GetFloat("Machine9Damage"); ;
+                damageAttack = damage * 1.8f * PlayerPrefs.GetFloat("Machine9Damage");
             }
             if (!gameManager.gameOver)
             {

@@ -9,7 +9,7 @@ public class AspectCam : MonoBehaviour
     }
     private void EnableCamera()
     {
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         // Rounding to two decimals lets the exact comparisons below match: 1920x1080 gives 1.7777
         // and rounds to 1.78.
         float resultAspect = Mathf.Round(aspectRatio * 100.0f) / 100.0f;

@@ -121,7 +121,7 @@ public class BulletBehavior : MonoBehaviour
 		}
 
 		// Once landed it draws behind other sprites (-20); in flight it draws in front (9).
-		if ((gameObject.transform.position == targetPosition))
+		if (gameObject.transform.position == targetPosition)
 		{
 			gameObject.GetComponent<SpriteRenderer>().sortingOrder = -20;
 		}

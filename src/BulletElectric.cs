@@ -28,7 +28,7 @@ public class BulletElectric : MonoBehaviour
     	maxSide = gameObject.transform.GetComponent<RectTransform>().rect.width;
         Debug.Log(distance + " " + maxSide);
 
-        originalScale = (float)(gameObject.transform.localScale.x);
+        originalScale = gameObject.transform.localScale.x;
     }
 
     // Update is called once per frame

@@ -92,7 +92,7 @@ public class BulletParabol : MonoBehaviour
                 isEnemiesDie = false;
 	            if (healthBar.currentHealth <= 0)
 	            {
-                    isEnemiesDie = true;;
+                    isEnemiesDie = true;
                     if (enemiesInRange[i].gameObject.name.Equals("8Enemy(Clone)"))
                     {
                         PlayerPrefs.SetInt("KillGolem", PlayerPrefs.GetInt("KillGolem")+1);

@@ -17,7 +17,7 @@ public class EditorGrid : MonoBehaviour {
 		// is kept.
 		x = Mathf.Round(transform.position.x / cell_size ) * cell_size;
 		y = Mathf.Round(transform.position.y / cell_size ) * cell_size;
-		z = (transform.position.z); 
+		z = transform.position.z;
 		transform.position = new Vector3(x, y, z);
 	}
 

@@ -94,7 +94,7 @@ public class ElecGunShot : MonoBehaviour
 	{
 		if (other.gameObject.tag.Equals("Enemy"))
 		{
-			enemiesInRange.Remove((other.gameObject));
+			enemiesInRange.Remove(other.gameObject);
 			
 			EnemyDestructionDelegate del = other.gameObject.GetComponent<EnemyDestructionDelegate>();
 			// Unsubscribed on exit so a later destruction does not call back into a tower that no

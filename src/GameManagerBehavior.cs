@@ -197,10 +197,9 @@ public class GameManagerBehavior : MonoBehaviour
 			else
 				soundManager.musicSource.Stop();
 			
-			int a = PlayerPrefs.GetInt("FirstOnApp");
 			// A missing FirstOnApp key reads 0, so defaults are written only on first launch. The
 			// achievement badge loads only on later launches.
-			if(a == 0)
+			if(PlayerPrefs.GetInt("FirstOnApp") == 0)
 			{
 				//Set Setting
 				PlayerPrefs.SetInt("Music",1);
@@ -283,7 +282,7 @@ public class GameManagerBehavior : MonoBehaviour
 		set
 		{
 			_money = value;
-			MONEYLabel.GetComponent<Text>().text="$ "+ _money;
+			MONEYLabel.text="$ "+ _money;
 		}
 	}
 	
@@ -296,7 +295,7 @@ public class GameManagerBehavior : MonoBehaviour
 		set
 		{
 			score = value;
-			scoreIngame.GetComponent<Text>().text = "" + score;
+			scoreIngame.text = "" + score;
 		}
 	}
 
@@ -381,7 +380,7 @@ public class GameManagerBehavior : MonoBehaviour
 			// The label never shows a negative value.
 			if(health < 0)
 			{
-				healthLabel.text = ""+0;
+				healthLabel.text = "0";
 			}
 			else
 			{

@@ -45,7 +45,6 @@ public class InitMachineInfo : MonoBehaviour
             PlayerPrefs.SetFloat("Machine8Rate", 1);
             PlayerPrefs.SetFloat("Machine9Rate", 1);
             PlayerPrefs.SetFloat("Machine10Rate", 1);
-            PlayerPrefs.SetFloat("Machine10Rate", 1);
             //Rate
 
             PlayerPrefs.SetInt("Gems", 0);

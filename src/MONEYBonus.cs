@@ -14,12 +14,10 @@ public class MONEYBonus : MonoBehaviour
         // The target stays 10.5 units above the current position, so the object keeps rising at
         // 3.5 units per second and never arrives.
         gameObject.transform.position = Vector3.MoveTowards(
-                                        new Vector3(gameObject.transform.position.x,
-                                        gameObject.transform.position.y,
-                                        gameObject.transform.position.z), new Vector3(
+                                        gameObject.transform.position, new Vector3(
                                         gameObject.transform.position.x,
                                         gameObject.transform.position.y + 10.5f,
-                                        gameObject.transform.position.z), (3.5f) * Time.deltaTime);
+                                        gameObject.transform.position.z), 3.5f * Time.deltaTime);
     }
     void OnEnable()
     {

@@ -146,10 +146,10 @@ public class MoveEnemy : MonoBehaviour
 
 
 		// Kich hoat viec di chuyen 2-5: di tren then hay duoi then
-		if (gameObject.transform.position.y < waypoints[(current)].transform.position.y)//  125< 180
+		if (gameObject.transform.position.y < waypoints[current].transform.position.y)//  125< 180
 		{
 			// quay đng
-			gameObject.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, waypoints[(current)].transform.position.z-2);
+			gameObject.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, waypoints[current].transform.position.z-2);
 		}
 		else
 		{

@@ -196,7 +196,7 @@ public class SceneShopController : MonoBehaviour {
         else
         {
             // Example: level 2 gives (2 + 1) * 100 = 300 gems for the next level.
-            coinPaysMachineTower.text = (((PlayerPrefs.GetFloat("StarMachineTower")) + 1) * 100).ToString();
+            coinPaysMachineTower.text = ((PlayerPrefs.GetFloat("StarMachineTower") + 1) * 100).ToString();
 
             // Levels 0 to 4 map to slots 0 to 4. Only a level below 5 reaches this line, so the
             // index stays in range.
@@ -212,7 +212,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysIceTower.text = (((PlayerPrefs.GetFloat("StarIce")) + 1) * 100).ToString();
+            coinPaysIceTower.text = ((PlayerPrefs.GetFloat("StarIce") + 1) * 100).ToString();
 
             upgradeIceTower[(int)PlayerPrefs.GetFloat("StarIce")].SetActive(true);
         }
@@ -226,7 +226,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysLaserTower.text = (((PlayerPrefs.GetFloat("StarLase")) + 1) * 100).ToString();
+            coinPaysLaserTower.text = ((PlayerPrefs.GetFloat("StarLase") + 1) * 100).ToString();
 
             upgradeLaserTower[(int)PlayerPrefs.GetFloat("StarLase")].SetActive(true);
         }
@@ -241,7 +241,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysVoltageTower.text = (((PlayerPrefs.GetFloat("StarVoltage")) + 1) * 100).ToString();
+            coinPaysVoltageTower.text = ((PlayerPrefs.GetFloat("StarVoltage") + 1) * 100).ToString();
 
             upgradeVoltageTower[(int)PlayerPrefs.GetFloat("StarVoltage")].SetActive(true);
         }
@@ -256,7 +256,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysReaperTower.text = (((PlayerPrefs.GetFloat("StarReaper")) + 1) * 100).ToString();
+            coinPaysReaperTower.text = ((PlayerPrefs.GetFloat("StarReaper") + 1) * 100).ToString();
 
             upgradeReaperTower[(int)PlayerPrefs.GetFloat("StarReaper")].SetActive(true);
         }
@@ -271,7 +271,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysToxicTower.text = (((PlayerPrefs.GetFloat("StarToxic")) + 1) * 100).ToString();
+            coinPaysToxicTower.text = ((PlayerPrefs.GetFloat("StarToxic") + 1) * 100).ToString();
 
             upgradeToxicTower[(int)PlayerPrefs.GetFloat("StarToxic")].SetActive(true);
         }
@@ -285,7 +285,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysCanonTower.text = (((PlayerPrefs.GetFloat("StarCanon")) + 1) * 100).ToString();
+            coinPaysCanonTower.text = ((PlayerPrefs.GetFloat("StarCanon") + 1) * 100).ToString();
 
             upgradeCanonTower[(int)PlayerPrefs.GetFloat("StarCanon")].SetActive(true);
         }
@@ -299,7 +299,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysToberTower.text = (((PlayerPrefs.GetFloat("StarTobber")) + 1) * 100).ToString();
+            coinPaysToberTower.text = ((PlayerPrefs.GetFloat("StarTobber") + 1) * 100).ToString();
 
             upgradeToberTower[(int)PlayerPrefs.GetFloat("StarTobber")].SetActive(true);
         }
@@ -313,7 +313,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysTeslaTower.text = (((PlayerPrefs.GetFloat("StarTesla")) + 1) * 100).ToString();
+            coinPaysTeslaTower.text = ((PlayerPrefs.GetFloat("StarTesla") + 1) * 100).ToString();
 
             upgradeTeslaTower[(int)PlayerPrefs.GetFloat("StarTesla")].SetActive(true);
         }
@@ -328,7 +328,7 @@ public class SceneShopController : MonoBehaviour {
         }
         else
         {
-            coinPaysMissionTower.text = (((PlayerPrefs.GetFloat("StarMission")) + 1) * 100).ToString();
+            coinPaysMissionTower.text = ((PlayerPrefs.GetFloat("StarMission") + 1) * 100).ToString();
 
             upgradeMissionTower[(int)PlayerPrefs.GetFloat("StarMission")].SetActive(true);
         }
@@ -337,7 +337,7 @@ public class SceneShopController : MonoBehaviour {
     //////////////////////////////////////// WEAPON UPGRADE  ////////////////////////////////////////
     public void ClickButtonUpgradeMachineTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarMachineTower"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarMachineTower");
 
         // The price is checked against the level before the purchase. At level 5 the price would
         // be 600, but there is no upgrade object to press, so no further purchase is reached from
@@ -350,7 +350,7 @@ public class SceneShopController : MonoBehaviour {
             // equals (old + 1) * 100. Example: level 2 to 3 costs 300.
             PlayerPrefs.SetFloat("StarMachineTower", PlayerPrefs.GetFloat("StarMachineTower") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarMachineTower"));
+            starUpgrade = PlayerPrefs.GetFloat("StarMachineTower");
 
             // Gems are stored as an int and the level as a float, so the level is cast before the
             // multiplication.
@@ -359,7 +359,7 @@ public class SceneShopController : MonoBehaviour {
             // Gems and level are changed in memory here, and are only written to disk by
             // PlayerPrefs.Save at the end of this branch.
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             // Clears every upgrade object before the one for the new level is shown.
             for (int i = 0; i < 5; i++)
@@ -371,7 +371,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starMachineTower[i].SetActive(false);
             }
-            coinPaysMachineTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysMachineTower.text = ((starUpgrade + 1) * 100).ToString();
             // Stat table for each new level. Levels 1, 3 and 5 set the damage multiplier to 1.25,
             // 1.5 and 1.6. Levels 2 and 4 set the rate to 0.75 and 0.5. Machine1 matches this
             // tower; the later towers use Machine2 to Machine10 in the order of the arrays.
@@ -420,7 +420,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeIceTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarIce"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarIce");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -428,12 +428,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarIce", PlayerPrefs.GetFloat("StarIce") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarIce"));
+            starUpgrade = PlayerPrefs.GetFloat("StarIce");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -444,7 +444,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starIceTower[i].SetActive(false);
             }
-            coinPaysIceTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysIceTower.text = ((starUpgrade + 1) * 100).ToString();
             // Ice Tower uses the Machine2 stat keys.
             if (starUpgrade == 1)
             {
@@ -488,7 +488,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeLaserTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarLase"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarLase");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -496,12 +496,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarLase", PlayerPrefs.GetFloat("StarLase") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarLase"));
+            starUpgrade = PlayerPrefs.GetFloat("StarLase");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -512,7 +512,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starLaserTower[i].SetActive(false);
             }
-            coinPaysLaserTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysLaserTower.text = ((starUpgrade + 1) * 100).ToString();
             // Laser Tower uses the Machine3 stat keys.
             if (starUpgrade == 1)
             {
@@ -556,7 +556,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeVoltageTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarVoltage"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarVoltage");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -564,12 +564,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarVoltage", PlayerPrefs.GetFloat("StarVoltage") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarVoltage"));
+            starUpgrade = PlayerPrefs.GetFloat("StarVoltage");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -580,7 +580,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starVoltageTower[i].SetActive(false);
             }
-            coinPaysVoltageTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysVoltageTower.text = ((starUpgrade + 1) * 100).ToString();
             // Voltage Tower uses the Machine4 stat keys.
             if (starUpgrade == 1)
             {
@@ -624,7 +624,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeReaperTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarReaper"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarReaper");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -632,12 +632,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarReaper", PlayerPrefs.GetFloat("StarReaper") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarReaper"));
+            starUpgrade = PlayerPrefs.GetFloat("StarReaper");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -648,7 +648,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starReaperTower[i].SetActive(false);
             }
-            coinPaysReaperTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysReaperTower.text = ((starUpgrade + 1) * 100).ToString();
             // Reaper Tower uses the Machine5 stat keys.
             if (starUpgrade == 1)
             {
@@ -692,7 +692,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeToxicTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarToxic"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarToxic");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -700,12 +700,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarToxic", PlayerPrefs.GetFloat("StarToxic") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarToxic"));
+            starUpgrade = PlayerPrefs.GetFloat("StarToxic");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -716,7 +716,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starToxicTower[i].SetActive(false);
             }
-            coinPaysToxicTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysToxicTower.text = ((starUpgrade + 1) * 100).ToString();
             // Toxic Tower uses the Machine6 stat keys.
             if (starUpgrade == 1)
             {
@@ -760,7 +760,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeCanonTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarCanon"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarCanon");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -768,12 +768,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarCanon", PlayerPrefs.GetFloat("StarCanon") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarCanon"));
+            starUpgrade = PlayerPrefs.GetFloat("StarCanon");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -784,7 +784,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starCanonTower[i].SetActive(false);
             }
-            coinPaysCanonTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysCanonTower.text = ((starUpgrade + 1) * 100).ToString();
             // Canon Tower uses the Machine7 stat keys.
             if (starUpgrade == 1)
             {
@@ -828,7 +828,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeTobberTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarTobber"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarTobber");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -836,12 +836,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarTobber", PlayerPrefs.GetFloat("StarTobber") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarTobber"));
+            starUpgrade = PlayerPrefs.GetFloat("StarTobber");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -852,7 +852,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starToberTower[i].SetActive(false);
             }
-            coinPaysToberTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysToberTower.text = ((starUpgrade + 1) * 100).ToString();
             // Tobber Tower uses the Machine8 stat keys.
             if (starUpgrade == 1)
             {
@@ -896,7 +896,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeTeslaTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarTesla"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarTesla");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -904,12 +904,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarTesla", PlayerPrefs.GetFloat("StarTesla") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarTesla"));
+            starUpgrade = PlayerPrefs.GetFloat("StarTesla");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -920,7 +920,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starTeslaTower[i].SetActive(false);
             }
-            coinPaysTeslaTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysTeslaTower.text = ((starUpgrade + 1) * 100).ToString();
             // Tesla Tower uses the Machine9 stat keys.
             if (starUpgrade == 1)
             {
@@ -964,7 +964,7 @@ public class SceneShopController : MonoBehaviour {
     }
     public void ClickButtonUpgradeMissionTower()
     {
-        float starUpgrade = (PlayerPrefs.GetFloat("StarMission"));
+        float starUpgrade = PlayerPrefs.GetFloat("StarMission");
 
         if (PlayerPrefs.GetInt("Gems") >= (starUpgrade + 1) * 100)
         {
@@ -972,12 +972,12 @@ public class SceneShopController : MonoBehaviour {
             SoundManager.instance.ButtonOnclick();
             PlayerPrefs.SetFloat("StarMission", PlayerPrefs.GetFloat("StarMission") + 1);
 
-            starUpgrade = (PlayerPrefs.GetFloat("StarMission"));
+            starUpgrade = PlayerPrefs.GetFloat("StarMission");
 
             int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = (paytoup).ToString();
+            yourgems.text = paytoup.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -988,7 +988,7 @@ public class SceneShopController : MonoBehaviour {
             {
                 starMissionTower[i].SetActive(false);
             }
-            coinPaysMissionTower.text = (((starUpgrade) + 1) * 100).ToString();
+            coinPaysMissionTower.text = ((starUpgrade + 1) * 100).ToString();
             // The archive (Mission) tower uses the Machine10 stat keys.
             if (starUpgrade == 1)
             {

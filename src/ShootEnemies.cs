@@ -171,7 +171,7 @@ public class ShootEnemies : MonoBehaviour
 			{
 				target=null;
 			}
-			enemiesInRange.Remove((other.gameObject));
+			enemiesInRange.Remove(other.gameObject);
 			
 			EnemyDestructionDelegate del = other.gameObject.GetComponent<EnemyDestructionDelegate>();
 			del.enemyDelegate -= OnEnemyDestroy; 
@@ -255,8 +255,8 @@ public class ShootEnemies : MonoBehaviour
 			// -1 hides all frames and shows none.
 			if (number!=-1)
 			{
-				stype1[((number)%24)].SetActive(true);
-				lastStype1=((number)%24);
+				stype1[number%24].SetActive(true);
+				lastStype1=number%24;
 			}
 		}
 		if (towerData.currentLevelIndex==1)
@@ -266,8 +266,8 @@ public class ShootEnemies : MonoBehaviour
 			stype2[lastStype2].SetActive(false);
 			if (number!=-1)
 			{
-				stype2[((number)%24)].SetActive(true);
-				lastStype2=((number)%24);
+				stype2[number%24].SetActive(true);
+				lastStype2=number%24;
 			}
 		}
 		if (towerData.currentLevelIndex==2)
@@ -277,8 +277,8 @@ public class ShootEnemies : MonoBehaviour
 			stype3[lastStype3].SetActive(false);
 			if (number!=-1)
 			{
-				stype3[((number)%24)].SetActive(true);
-				lastStype3=((number)%24);
+				stype3[number%24].SetActive(true);
+				lastStype3=number%24;
 			}
 		}
 		

@@ -79,13 +79,13 @@ public class SpawnEnemy : MonoBehaviour
 				switch(PlayerPrefs.GetInt("Grade"))
 				{
 					case 1:
-						spawnInterval[i] = (waves[currentWave].spawnInterval[i]);
+						spawnInterval[i] = waves[currentWave].spawnInterval[i];
 						break;
 					case 2:
-						spawnInterval[i] = (waves[currentWave].spawnInterval[i])*0.88f;
+						spawnInterval[i] = waves[currentWave].spawnInterval[i]*0.88f;
 						break;
 					case 3:
-						spawnInterval[i] = (waves[currentWave].spawnInterval[i])*0.75f;
+						spawnInterval[i] = waves[currentWave].spawnInterval[i]*0.75f;
 						break;
 					default:
 						break;

@@ -57,7 +57,7 @@ public class SpawnEnemyInTime : MonoBehaviour
 		{
 			timeUp -= Time.deltaTime ;
 			// Formats the time as MM:SS one digit at a time. For example, 125.3 s shows 02:05.
-			timeCount.GetComponent<Text>().text = "" + (int)timeUp/600 + "" + (int)(timeUp%600)/60 + ":" + (int)(timeUp%60)/10%10 + "" + (int)(timeUp%10);
+			timeCount.text = "" + (int)timeUp/600 + "" + (int)(timeUp%600)/60 + ":" + (int)(timeUp%60)/10%10 + "" + (int)(timeUp%10);
 		}
 		else
 		{
@@ -82,7 +82,7 @@ public class SpawnEnemyInTime : MonoBehaviour
 			{
 				timeInterval[i] = Time.time - lastSpawnTime[i];
 				// No grade scaling here; the configured interval is used as it is.
-				spawnInterval[i] = (waves[currentWave].spawnInterval[i]);
+				spawnInterval[i] = waves[currentWave].spawnInterval[i];
 				if (check_NextWave == true && timeInterval[i] > spawnInterval[i] && enemiesSpawned[i] < waves[currentWave].maxEnemies[i])
 				{
 

@@ -73,10 +73,7 @@ public class SupportAnimation : MonoBehaviour
     /// </summary>
     private IEnumerator DelaySpawner(float dTime)
     {
-        yield return new WaitUntil(() => {
-             bool isContinue = true;
-            return ZeusWeapon.isTapZeus == isContinue;
-        }); 
+        yield return new WaitUntil(() => ZeusWeapon.isTapZeus);
         
         if (GameObject.FindGameObjectWithTag("Enemy"))
         {

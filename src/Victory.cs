@@ -75,7 +75,7 @@ public class Victory : MonoBehaviour
             break;
         }
         money.text = "" + (int) takeMoney;
-        PlayerPrefs.SetInt("Money", (PlayerPrefs.GetInt("Money") + (int) takeMoney));
+        PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + (int) takeMoney);
 
     }
 
@@ -105,7 +105,7 @@ public class Victory : MonoBehaviour
         // the frame, so FindObjectOfType can still see this scene's objects here.
         int randomAds = Random.Range(1,4);
         if(randomAds == 1){
-            if(Advertisement.IsReady(("rewardedVideo"))){
+            if(Advertisement.IsReady("rewardedVideo")){
                 FindObjectOfType<AdManagerUnity>().ShowAd("video");
             }
             else{
