@@ -36,12 +36,12 @@ public class AchiementItem : MonoBehaviour
         Id = id;
         text_Name.text = infor1;
 
-        int tam = PlayerPrefs.GetInt(key);
-        if (tam < progress)
+        int current = PlayerPrefs.GetInt(key);
+        if (current < progress)
         {
             btn_Money.gameObject.SetActive(false);
             DoneAchi.SetActive(false);
-            text_infor.text = infor1 + " <color=yellow>" + tam + "/" + progress + "</color> " + infor2;
+            text_infor.text = infor1 + " <color=yellow>" + current + "/" + progress + "</color> " + infor2;
         }
         else
         {

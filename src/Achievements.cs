@@ -48,8 +48,8 @@ public class Achievements : MonoBehaviour
         {
             if(PlayerPrefs.GetInt("Achi" + i) == 0)
             {
-                int tam = PlayerPrefs.GetInt(achi[i].key);
-                if(tam >= achi[i].totalProgress)
+                int current = PlayerPrefs.GetInt(achi[i].key);
+                if(current >= achi[i].totalProgress)
                 {
                     Instantiate_itemAchi(i);
                 }
@@ -61,8 +61,8 @@ public class Achievements : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Achi" + i) == 0)
             {
-                int tam = PlayerPrefs.GetInt(achi[i].key);
-                if (tam < achi[i].totalProgress)
+                int current = PlayerPrefs.GetInt(achi[i].key);
+                if (current < achi[i].totalProgress)
                 {
                     Instantiate_itemAchi(i);
                 }
@@ -81,10 +81,10 @@ public class Achievements : MonoBehaviour
 
     public void Instantiate_itemAchi(int i)
     {
-        GameObject tam = ObjectPoolExtensions.Spawn(AchievementItem);
-        AchiementItem item= tam.GetComponent<AchiementItem>();
+        GameObject itemObject = ObjectPoolExtensions.Spawn(AchievementItem);
+        AchiementItem item= itemObject.GetComponent<AchiementItem>();
         item.SetValueAchi(i, achi[i].infor1, achi[i].infor2, achi[i].key, achi[i].totalProgress, achi[i].money);
-        tam.transform.SetParent(panel_AchiScroll.transform);
-        tam.transform.localScale = AchievementItem.transform.localScale;
+        itemObject.transform.SetParent(panel_AchiScroll.transform);
+        itemObject.transform.localScale = AchievementItem.transform.localScale;
     }
 }

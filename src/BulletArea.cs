@@ -60,12 +60,12 @@ public class BulletArea : MonoBehaviour
 				for (int i = 0; i < enemiesInRange.Count; i++)
 				{
 					enemiesInRange[i].GetComponent<MoveEnemy>().timeUnhideHealth = 0.8f;
-					var hpPokemon = enemiesInRange[i].transform.Find("HealthBar");
-					var healthX =hpPokemon.gameObject.GetComponent<HealthBar>();
+					var healthBarTransform = enemiesInRange[i].transform.Find("HealthBar");
+					var healthBar =healthBarTransform.gameObject.GetComponent<HealthBar>();
 					// Negative damage is clamped to 0 so a hit never heals.
-					healthX.currentHealth = healthX.currentHealth - Mathf.Max(damage, 0);
+					healthBar.currentHealth = healthBar.currentHealth - Mathf.Max(damage, 0);
 					//nếu trúng đạn hồi máu = 0 thì quái vật đó bị xô độ
-					if (healthX.currentHealth <= 0f)
+					if (healthBar.currentHealth <= 0f)
 					{
 						if (enemiesInRange[i].gameObject.name.Equals("8Enemy(Clone)"))
 						{

@@ -69,12 +69,12 @@ public class BulletBehavior : MonoBehaviour
 				if(gameObject.name.Equals("Bullet8_level3(Clone)")){damage = (int) (35 * PlayerPrefs.GetFloat("Machine8Damage"));}
 				
 				target.GetComponent<MoveEnemy>().timeUnhideHealth = 0.8f;
-				var hpPokemon = target.transform.Find("HealthBar");
-				var healthX =hpPokemon.gameObject.GetComponent<HealthBar>();
+				var healthBarTransform = target.transform.Find("HealthBar");
+				var healthBar =healthBarTransform.gameObject.GetComponent<HealthBar>();
 				// Negative damage is clamped to 0 so a hit never heals.
-				healthX.currentHealth = healthX.currentHealth - Mathf.Max(damage, 0);
+				healthBar.currentHealth = healthBar.currentHealth - Mathf.Max(damage, 0);
 				//nếu trúng đạn hồi máu = 0 thì quái vật đó bị xô độ
-				if (healthX.currentHealth <= 0f)
+				if (healthBar.currentHealth <= 0f)
 				{
 					if (target.gameObject.name.Equals("8Enemy(Clone)"))
 					{
@@ -103,15 +103,15 @@ public class BulletBehavior : MonoBehaviour
 
 			// Tạo hiệu ứng cho việc viên đạn bị hủy khi bắn trúng quái vật hoặc mặt đất
 			
-			var bulletDestroyXXX = Prefab_BulletDestroy.Spawn();
+			var bulletEffect = Prefab_BulletDestroy.Spawn();
 			// The effect goes on the enemy if it still exists, otherwise on the landing point.
 			if (target != null)
 			{
-				bulletDestroyXXX.transform.position = target.transform.position;
+				bulletEffect.transform.position = target.transform.position;
 			}
 			else
 			{
-				bulletDestroyXXX.transform.position = targetPosition;
+				bulletEffect.transform.position = targetPosition;
 			}
 			// Recycle only an active object, so the same bullet is not returned to the pool twice.
 			if (gameObject.activeInHierarchy)

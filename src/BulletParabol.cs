@@ -60,8 +60,8 @@ public class BulletParabol : MonoBehaviour
 	        if(!isEnemiesDie) KillEnemies();
 		    gameObject.Recycle();
 	        // The blast effect spawns where the shell ended its flight.
-	        GameObject cloneFighting = Prefab_EF.Spawn();
-	    	cloneFighting.transform.position = gameObject.transform.position;
+	        GameObject blastEffect = Prefab_EF.Spawn();
+	    	blastEffect.transform.position = gameObject.transform.position;
         }
     }
     /// <summary>

@@ -56,18 +56,18 @@ public class DragHandeler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 	{
 		itemBeingDragged.transform.position = Input.mousePosition;
 		Ray ray = mainCamera.ScreenPointToRay (Input.mousePosition);
-		RaycastHit2D[] hit3D = Physics2D.RaycastAll (ray.origin, ray.direction);
+		RaycastHit2D[] hits = Physics2D.RaycastAll (ray.origin, ray.direction);
 		// Snaps only when exactly one collider is hit and it is not tagged Enemy; empty space or
 		// overlapping colliders show the red marker.
-		if (hit3D.Length == 1 && hit3D[0].collider != null && !hit3D [0].collider.gameObject.tag.Equals ("Enemy")) {
-			PlaceTower components = hit3D [0].collider.gameObject.GetComponent<PlaceTower> ();
-			if (Control.instance.towerUI [components.index].transform.gameObject != null) {
+		if (hits.Length == 1 && hits[0].collider != null && !hits [0].collider.gameObject.tag.Equals ("Enemy")) {
+			PlaceTower placeTower = hits [0].collider.gameObject.GetComponent<PlaceTower> ();
+			if (Control.instance.towerUI [placeTower.index].transform.gameObject != null) {
 				
-				Vector3 posSlot = Control.instance.towerUI [components.index].transform.position;
+				Vector3 posSlot = Control.instance.towerUI [placeTower.index].transform.position;
 				itemBeingDragged.transform.position = posSlot;
 			}
 			// A slot with no child is free, so it shows green.
-			if (Control.instance.towerUI [components.index].transform.childCount == 0) {
+			if (Control.instance.towerUI [placeTower.index].transform.childCount == 0) {
 				SideGreen.SetActive (true);
 				SideRed.SetActive (false);
 			} else {

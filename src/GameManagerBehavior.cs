@@ -241,17 +241,17 @@ public class GameManagerBehavior : MonoBehaviour
 		//Check Achievements was complete all of them
 		int count = 0;
 
-		Achievements Achi = panel_Achi.GetComponent<Achievements>();
+		Achievements achievements = panel_Achi.GetComponent<Achievements>();
 
-		for(int i = 0; i < Achi.achi.Length; i++)
+		for(int i = 0; i < achievements.achi.Length; i++)
 		{
 			if(PlayerPrefs.GetInt("Achi" + i) == 0)
 			{
 				// Counts unclaimed achievements whose stored progress has reached the target. The
 				// badge shows that number and hides at zero.
-				int nextTarget = PlayerPrefs.GetInt(Achi.achi[i].key);
+				int current = PlayerPrefs.GetInt(achievements.achi[i].key);
 				
-				if(nextTarget >= Achi.achi[i].totalProgress)
+				if(current >= achievements.achi[i].totalProgress)
 				{
 					count++;
 				}

@@ -14,25 +14,25 @@ public class OnDesTroyOtoBoom : MonoBehaviour
 	}
 	void installEnemy()
 	{
-		GameObject playerl=enemy.Spawn();
-		playerl.transform.position=this.transform.position;
-		MoveEnemy my1=playerl.GetComponent<MoveEnemy>();
+		GameObject child1=enemy.Spawn();
+		child1.transform.position=this.transform.position;
+		MoveEnemy move1=child1.GetComponent<MoveEnemy>();
 		// Children share the parent's waypoint array and segment so they go on along the same
 		// path.
-		my1.waypoints=this.GetComponent<MoveEnemy>().waypoints;
-		my1.currentWaypoint=this.GetComponent<MoveEnemy>().currentWaypoint;
-		my1.RotateIntoMoveDirection();
+		move1.waypoints=this.GetComponent<MoveEnemy>().waypoints;
+		move1.currentWaypoint=this.GetComponent<MoveEnemy>().currentWaypoint;
+		move1.RotateIntoMoveDirection();
 		// A beginMove of 1 skips the first-frame snap to the waypoint, so the children start where
 		// the parent died.
-		my1.beginMove=1;
+		move1.beginMove=1;
 
-		GameObject player2=enemy.Spawn();
-		player2.transform.position=this.transform.position;
-		MoveEnemy my2=player2.GetComponent<MoveEnemy>();
-		my2.waypoints=this.GetComponent<MoveEnemy>().waypoints;
-		my2.currentWaypoint=this.GetComponent<MoveEnemy>().currentWaypoint;
-		my2.RotateIntoMoveDirection();
-		my2.beginMove=1;
+		GameObject child2=enemy.Spawn();
+		child2.transform.position=this.transform.position;
+		MoveEnemy move2=child2.GetComponent<MoveEnemy>();
+		move2.waypoints=this.GetComponent<MoveEnemy>().waypoints;
+		move2.currentWaypoint=this.GetComponent<MoveEnemy>().currentWaypoint;
+		move2.RotateIntoMoveDirection();
+		move2.beginMove=1;
 
 
 	}

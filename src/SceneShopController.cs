@@ -354,12 +354,12 @@ public class SceneShopController : MonoBehaviour {
 
             // Gems are stored as an int and the level as a float, so the level is cast before the
             // multiplication.
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
             // Gems and level are changed in memory here, and are only written to disk by
             // PlayerPrefs.Save at the end of this branch.
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             // Clears every upgrade object before the one for the new level is shown.
             for (int i = 0; i < 5; i++)
@@ -430,10 +430,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarIce");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -498,10 +498,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarLase");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -566,10 +566,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarVoltage");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -634,10 +634,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarReaper");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -702,10 +702,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarToxic");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -770,10 +770,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarCanon");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -838,10 +838,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarTobber");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -906,10 +906,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarTesla");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {
@@ -974,10 +974,10 @@ public class SceneShopController : MonoBehaviour {
 
             starUpgrade = PlayerPrefs.GetFloat("StarMission");
 
-            int paytoup = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
+            int gemsLeft = PlayerPrefs.GetInt("Gems") - (int)starUpgrade * 100;
 
-            PlayerPrefs.SetInt("Gems", paytoup);
-            yourgems.text = paytoup.ToString();
+            PlayerPrefs.SetInt("Gems", gemsLeft);
+            yourgems.text = gemsLeft.ToString();
 
             for (int i = 0; i < 5; i++)
             {

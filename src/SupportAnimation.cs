@@ -77,15 +77,15 @@ public class SupportAnimation : MonoBehaviour
         
         if (GameObject.FindGameObjectWithTag("Enemy"))
         {
-            GameObject enemies = GameObject.FindGameObjectWithTag("Enemy");
-            if (enemies.tag.Equals("Enemy"))
+            GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+            if (enemy.tag.Equals("Enemy"))
             {
-                enemiesInRange.Add(enemies);
+                enemiesInRange.Add(enemy);
 
-                EnemyDestructionDelegate enemyD = enemies.GetComponent<EnemyDestructionDelegate>();
+                EnemyDestructionDelegate del = enemy.GetComponent<EnemyDestructionDelegate>();
                 // Unsubscribes the enemy from the list when it is destroyed elsewhere, so the loop
                 // in OnDestroy does not touch a dead object.
-                enemyD.enemyDelegate += OnEnemyDestroy;
+                del.enemyDelegate += OnEnemyDestroy;
             }
             
             GameObject.FindGameObjectWithTag("Enemy").transform.GetComponent<MoveEnemy>().OnDestroyZeus();
