@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Bai toan gan mucuc 3
+/// Electric tower: fires at the enemy in range that is nearest its goal.
 /// </summary>
 public class ElecGunShot : MonoBehaviour 
 {

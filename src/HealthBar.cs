@@ -2,8 +2,8 @@ using UnityEngine;
 public class HealthBar : MonoBehaviour 
 {
 	private float originalScale; // the default scale of the health bar
-	public float maxHealth = 100; // The maximum or "full" health of this plane
-	public float currentHealth = 100; // The player's current health
+	public float maxHealth = 100; // The maximum or "full" health of this enemy
+	public float currentHealth = 100; // The enemy's current health
 	// Use this for initialization
 	void Start () 
 	{

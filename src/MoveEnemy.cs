@@ -2,17 +2,17 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Bai toan: Di chuyen nghien
+/// Moves an enemy along its waypoints to the goal.
 /// </summary>
 public class MoveEnemy : MonoBehaviour 
 {
 
 	[HideInInspector]
-	public GameObject [] waypoints; // array of Destination Boat
+	public GameObject [] waypoints; // the route, start to goal
 	[HideInInspector]
 	public GameObject [] stypeEnemy;
 	public int currentWaypoint;
-	public float speed;	 // Speed of Boat
+	public float speed;
 	public float speedDefault;
 	public float timeUnhideHealth=0.0f;
 	public float positionZ;
@@ -127,7 +127,7 @@ public class MoveEnemy : MonoBehaviour
 				}
 				else
 				{
-					gameManager.Health-=1; // ko fai la lich viet nho hon 10000 tru di tuong cu the
+					gameManager.Health-=1;
 				}
 
 
@@ -146,7 +146,7 @@ public class MoveEnemy : MonoBehaviour
 
 
 		// Kich hoat viec di chuyen 2-5: di tren then hay duoi then
-		if (gameObject.transform.position.y < waypoints[current].transform.position.y)//  125< 180
+		if (gameObject.transform.position.y < waypoints[current].transform.position.y)
 		{
 			// quay đng
 			gameObject.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, waypoints[current].transform.position.z-2);
@@ -162,8 +162,8 @@ public class MoveEnemy : MonoBehaviour
 	// Rotation
 	public void RotateIntoMoveDirection()
 	{
-		Vector3 startPosition = waypoints[currentWaypoint].transform.position; // 1
-		Vector3 endPosition = waypoints[currentWaypoint + 1].transform.position; // 2 
+		Vector3 startPosition = waypoints[currentWaypoint].transform.position;
+		Vector3 endPosition = waypoints[currentWaypoint + 1].transform.position;
 
 
 		Vector3 route = endPosition - startPosition;

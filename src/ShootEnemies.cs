@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
-/// Bai5:
 /// Xu ly rotation guns 360 degree
 /// </summary>
 public class ShootEnemies : MonoBehaviour 
@@ -100,8 +99,8 @@ public class ShootEnemies : MonoBehaviour
 			}
 
 			// Rotation
-			Vector3 startPosition = gameObject.transform.position; // 1
-			Vector3 endPosition = target.transform.position; // 2 
+			Vector3 startPosition = gameObject.transform.position;
+			Vector3 endPosition = target.transform.position;
 	
 			
 			// Points from the target to the tower, the reverse of the bullet direction, so the

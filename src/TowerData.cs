@@ -8,8 +8,8 @@ public class TowerData : MonoBehaviour
 {
 	public List<MonsterLevel> levels; // List of levels
 	private MonsterLevel currentLevel; // Current Levels
-	// Init currentLevel
 	public int currentLevelIndex { get { return levels.IndexOf(currentLevel); } }
+	// Init currentLevel
 	public MonsterLevel CurrentLevel 
 	{
 		get 

@@ -1,4 +1,4 @@
-// The battle scenes (Level1..Level20), jobs 18-33, loaded as the menu's loadout leaves them and played with the
+// The battle scenes (Level1..Level20), loaded as the menu's loadout leaves them and played with the
 // player's commands: build, waves, enemies, towers, speed and pause, in-game menu, bomb strike, defeat, victory.
 using System;
 using System.Linq;

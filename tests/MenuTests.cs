@@ -1,4 +1,4 @@
-// The menu scene (GameMenu), jobs 1-12, built by the example's builder and driven as a player would: first launch,
+// The menu scene (GameMenu), built by the example's builder and driven as a player would: first launch,
 // title, map, level and difficulty, loadout, settings, achievements, info, leaderboard, share, exit and ads.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 34: the parts that scenes place (health bar, money text, effects, cannon shell, grid snap, gradient text,
+// The parts that scenes place (health bar, money text, effects, cannon shell, grid snap, gradient text,
 // scene transition, DataManager counters), each built directly on a reset engine as a scene load would.
 using System;
 using System.Collections.Generic;

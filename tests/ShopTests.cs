@@ -1,4 +1,4 @@
-// The shop scene (Upgrade), jobs 13-17, reached from the menu as a player would: pages, tower upgrades, free
+// The shop scene (Upgrade), reached from the menu as a player would: pages, tower upgrades, free
 // gems, gem packs and back.
 using System;
 using System.Collections.Generic;
