@@ -20,7 +20,7 @@ public class DragHandeler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 	GameObject SideRed;
 	public GameObject panel_Gun;
 	Vector2 posOut = new Vector2 (0, -90);
-	Vector2 posIn = new Vector2 (0, 0);
+	Vector2 posIn = Vector2.zero;
 	public GameObject GridMap;
 
 	void Start () {

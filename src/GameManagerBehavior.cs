@@ -396,7 +396,7 @@ public class GameManagerBehavior : MonoBehaviour
 				PlayerPrefs.SetInt("DefeatTimes",PlayerPrefs.GetInt("DefeatTimes")+1);
 				RectTransform rectTransformGameOver = panel_GameOver.GetComponent<RectTransform>();
 				// Slides the panel to the anchor origin over 1.5 s.
-				rectTransformGameOver.DOAnchorPos(new Vector2(0,0)  ,1.5f).SetEase(Ease.OutBack);
+				rectTransformGameOver.DOAnchorPos(Vector2.zero, 1.5f).SetEase(Ease.OutBack);
 				panel_GameOver.SetActive(true);
 
 			}

@@ -19,7 +19,7 @@ public class Infor : MonoBehaviour
     public GameObject GameObject_parent;
     public GameObject panel_Button;
     public GameObject panel_Scroll;
-    private Vector2 posIn = new Vector2(0, 0);
+    private Vector2 posIn = Vector2.zero;
     private Vector2 posOutButton = new Vector2(-125, 0);
     private Vector2 posOutScroll = new Vector2(0, 800);
 

@@ -11,7 +11,7 @@ public class StartGame : MonoBehaviour
     /// <summary>
     /// posIn is the on-screen anchor. posOut shifts the panel 350 units up and out of view.
     /// </summary>
-    Vector2 posIn = new Vector2(0, 0);
+    Vector2 posIn = Vector2.zero;
     Vector2 posOut = new Vector2 (0, 350);
     float duration = 1;
     public Button btn_Start;
